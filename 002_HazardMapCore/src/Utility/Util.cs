@@ -1,0 +1,66 @@
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+namespace HazardMapCore.Utility
+{
+  class Util
+  {
+    /// <summary>
+    /// 現在のメソッド名(名前空間付き)を取出す
+    /// ※使用方法
+    /// LogWriter.Log.Write(LogLevel.Error, string.Format("{0}: {1}", Util.GetCurrentMethodFullName(), ex.ToString()));
+    /// </summary>
+    /// <returns>メソッド名(名前空間付き)</returns>
+    public static string GetCurrentMethodFullName()
+    {
+      var st = new System.Diagnostics.StackTrace();
+      // Frame 1 is the caller, because frame 0 is this method itself.
+      var sf = st.GetFrame(1);
+
+      return sf.GetMethod().DeclaringType + "." + sf.GetMethod().Name;
+    }
+
+    /// <summary>
+    /// ディレクトリのコピー
+    /// </summary>
+    /// <param name="src"></param>
+    /// <param name="dest"></param>
+    public static void CopyDirectory(string src, string dest)
+    {
+      // ディレクトリを作成する
+      var directorys = Directory.GetDirectories(src, "*", SearchOption.AllDirectories);
+      // Both lists are taken before any copying, so folders created inside dest during the copy
+      // are not walked.
+      var files = Directory.GetFiles(src, "*", SearchOption.AllDirectories);
+      //コピー先のディレクトリがなければ作成する
+      Directory.CreateDirectory(dest);
+      //親ディレクトリの作成
+      foreach (var directory in directorys)
+      {
+        // Paths are mapped by replacing every occurrence of src, so src text that appears again
+        // deeper in a path is also replaced.
+        Directory.CreateDirectory(directory.Replace(src, dest));
+      }
+
+      //コピー元のディレクトリとファイルを再帰的にコピー
+      foreach (var file in files)
+      {
+        // ファイルのコピー
+        var destFile = file.Replace(src, dest);
+        // Existing files in dest are overwritten.
+        File.Copy(file, destFile, true);
+      }
+    }
+
+
+    public static Size GetTextSize(string text, Font fnt)
+    {
+      // A 1x1 bitmap only supplies a Graphics object for measuring; neither the bitmap nor the
+      // Graphics is disposed here.
+      var g = Graphics.FromImage(new Bitmap(1, 1));
+      TextRenderer.DrawText(g, text, fnt, new Point(0, 0), Color.Black);
+      return TextRenderer.MeasureText(g, text, fnt);
+    }
+  }
+}
