@@ -12,7 +12,9 @@ namespace LoggerLib
         Warning,
         Info,
         Debug,
-        None
+        None,
+        ERROR = Error,
+        DEBUG = Debug
     }
 
     public class Logger

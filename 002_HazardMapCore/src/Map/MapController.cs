@@ -15,11 +15,10 @@ namespace HazardMapCore.Map
     public class MapController
     {
         /// <summary>
-        /// GeoJSON files are read with code page 932 (Shift-JIS) unless a caller passes another
-        /// encoding to DrawDepth. On .NET Framework this encoding is available without registering
-        /// a provider.
+        /// GeoJSON files are read as UTF-8, the encoding ogr2ogr's GeoJSON driver always writes,
+        /// unless a caller passes another encoding to DrawDepth.
         /// </summary>
-        static readonly Encoding GeoJsonEnc = System.Text.Encoding.GetEncoding(932);
+        static readonly Encoding GeoJsonEnc = System.Text.Encoding.UTF8;
 
         private string url;
         private CallbackForJs js;

@@ -244,7 +244,7 @@ namespace HazardMapCore.Utility
       var cmdFormat = @"--config SHAPE_ENCODING Shift_JIS -f GeoJSON -t_srs {0} {1} ""{2}"" -s_srs {3} ""{4}"" -lco ENCODING=Shift_JIS";
       var layerName = Path.GetFileNameWithoutExtension(shapeFilePath);
       // With an empty field no -sql option is added and the whole layer is converted.
-      var sql = string.IsNullOrEmpty(field) ? string.Empty : string.Format(@"-sql ""select '{0}' from '{1}'""", EscapeSqlValue(field), EscapeSqlValue(layerName));
+      var sql = string.IsNullOrEmpty(field) ? string.Empty : string.Format(@"-sql ""select \""{0}\"" from \""{1}\""""", EscapeSqlValue(field), EscapeSqlValue(layerName));
       var cmdArgs = string.Format(cmdFormat, "EPSG:4326", sql, geojsonFilePath, "EPSG:4612", shapeFilePath);
 
       // 実行する
@@ -442,15 +442,15 @@ namespace HazardMapCore.Utility
     }
 
     /// <summary>
-    /// SQLの文字列リテラル用にエスケープする
+    /// SQLの識別子用にエスケープする
     /// </summary>
     /// <param name="value"></param>
     /// <returns></returns>
     private static string EscapeSqlValue(string value)
     {
-      // Doubles single quotes for the SQL literal and backslash-escapes double quotes so the value
-      // stays inside the quoted -sql argument.
-      return value.Replace("'", "''").Replace("\"", "\\\"");
+      // Doubles double quotes for the quoted SQL identifier and backslash-escapes them so the
+      // value stays inside the quoted -sql argument.
+      return value.Replace("\"", "\"\"").Replace("\"", "\\\"");
     }
   }
 }

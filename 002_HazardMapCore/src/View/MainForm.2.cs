@@ -4,7 +4,6 @@ using HazardMapCore.Entity.Config;
 using HazardMapCore.Entity.Project;
 using HazardMapCore.Map;
 using HazardMapCore.Setting;
-using HazardMapCore.Status;
 using HazardMapCore.Utility;
 using ShapeLib;
 using System;
@@ -382,9 +381,9 @@ namespace HazardMapCore.View {
 			// shp情報
 			ShapeInfo info = ShapeInfo.GetShapeInfo(entity.FilePath, this.DbfEnc);
 
-			// Map shapefiles are drawn with a constant property value, so every feature in one
+			// Map shapefiles are converted whole (no property selected), and every feature in one
 			// file gets the single line colour of its entity.
-			string property = "1";
+			string property = string.Empty;
 			string shape = this.ShapeToGeojson(entity.FilePath, "map", property);
 			// A null GeoJSON result skips the file quietly, with no message, and the remaining
 			// files in the list still draw.
@@ -899,7 +898,7 @@ namespace HazardMapCore.View {
 				// Alpha is fixed at fully opaque; transparency comes only from the opacity
 				// control, not from the KML style.
 				var alpha = "255";
-				var color = string.Format("{0},{1},{2},{3},{4}", style.Poly.Red, style.Poly.Green, style.Poly.Blue, alpha, style.Name);
+				var color = string.Format("{0},{1},{2},{3},{4}", style.Poly.ColorRed, style.Poly.ColorGreen, style.Poly.ColorBlue, alpha, style.Id);
 				list.Add(color);
 			}
 			// The format is "R,G,B,A,name" per style, joined with ";", for example
@@ -924,7 +923,7 @@ namespace HazardMapCore.View {
 		/// </summary>
 		/// <returns>kmlを配置するフォルダ</returns>
 		private string GetKmlFolder() {
-			return Path.Combine(base.GetHtmlFolder(), "kml");
+			return Path.Combine(this.GetHtmlFolder(), "kml");
 		}
 
 		/// <summary>

@@ -1,7 +1,4 @@
 using CefSharp.WinForms;
-using Kml.OGC.GML3;
-using Kml.OGC.KML22;
-using Kml.Source.Core.Base;
 using KmlLib;
 using System;
 using System.Collections.Generic;
@@ -11,7 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 using HazardMapCore.Entity.Project;
 using HazardMapCore.Map;
-using HazardMapCore.Cntlr;
 using HazardMapCore.Common;
 using HazardMapCore.Utility;
 using HazardMapCore.Entity.Master;

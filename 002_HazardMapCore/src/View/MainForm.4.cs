@@ -249,7 +249,7 @@ namespace HazardMapCore.View
 
                 // 凡例の文字列の部分
                 string legendText = "";
-                if (legends[i].LegendFormat == LegendFormatType.Description)
+                if (legends[i].LegendFormat == LegendFormatType.Fix)
                 {
                     // 普通に文字列として設定
                     legendText = legends[i].Description;

@@ -1,5 +1,5 @@
 using CefSharp.WinForms;
-using HazardMapCore.Common.Constant;
+using static HazardMapCore.Common.Constant;
 using HazardMapCore.Entity.Project;
 using LoggerLib;
 using System;

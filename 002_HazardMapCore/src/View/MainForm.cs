@@ -1,13 +1,11 @@
 using CefSharp.WinForms;
 using HazardMapCore.Common;
-using HazardMapCore.Entity.BaseProject;
 using HazardMapCore.Entity.Master;
 using HazardMapCore.Entity.Project;
 using HazardMapCore.Manager;
 using HazardMapCore.Map;
 using HazardMapCore.Setting;
 using HazardMapCore.Utility;
-using HazardMapCore.Utility.PdfUtility;
 using HazardMapCore.View.Panel;
 using System;
 using System.Collections.Generic;

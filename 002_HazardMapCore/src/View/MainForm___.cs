@@ -1,9 +1,7 @@
 using CefSharp.WinForms;
 using HazardMapCore.Common;
 using HazardMapCore.Entity.Project;
-using HazardMapCore.Exceptions;
 using HazardMapCore.Map;
-using HazardMapCore.Simulation;
 using HazardMapCore.Utility;
 using KmlLib.Node;
 using KmlLib.Writer;
@@ -18,7 +16,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using HazardMapCore.Entity.Common;
 using KmlLib.Entity;
 using Encoding = System.Text.Encoding;
 
@@ -210,9 +207,9 @@ namespace HazardMapCore.View
                 RestoreDirectory = true
             };
             if(saveFileDialog.ShowDialog() == DialogResult.OK) {
-                // OutputMode.Original selects the column layout that ImportOriginalSymbol reads
+                // OutputMode.SymbolAndName selects the column layout that ImportOriginalSymbol reads
                 // back.
-                ProjMngr.ExportSymbol(saveFileDialog.FileName, OutputMode.Original);
+                ProjMngr.ExportSymbol(saveFileDialog.FileName, OutputMode.SymbolAndName);
                 MessageBox.Show("シンボルのエクスポートが完了しました。",
                     this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
@@ -669,7 +666,7 @@ namespace HazardMapCore.View
                 string shpFilePath = Path.Combine(folderPath, "EvacuationAreas");
                 // Only the .shp file is checked for an existing export. The other files with the
                 // same base name are overwritten without asking.
-                if (File.Exists(shpFilePath + ".shp")) {
+                if (File.Exists(shpFilePath + ".SHP")) {
                     string confirm = "既に出力されたファイルが存在します。\n上書きしてよろしいですか？";
                     if (MessageBox.Show(confirm, "空間データ出力(立退き避難区域)", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) {
                         return;
@@ -728,7 +725,7 @@ namespace HazardMapCore.View
 
                 // 保存処理を開始する
                 string shpFilePath = Path.Combine(folderPath, "Shelter");
-                if (File.Exists(shpFilePath + ".shp")) {
+                if (File.Exists(shpFilePath + ".SHP")) {
                     string confirm = "既に出力されたファイルが存在します。\n上書きしてよろしいですか？";
                     if (MessageBox.Show(confirm, "空間データ出力(避難所)", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) {
                         return;
@@ -752,7 +749,7 @@ namespace HazardMapCore.View
                 }
 
                 // 4. CSV出力
-                ProjMngr.ExportSymbol(shpFilePath + ".CSV", OutputMode.Hinansho);
+                ProjMngr.ExportSymbol(shpFilePath + ".CSV", OutputMode.Symbol);
 
                 MessageBox.Show("避難所のファイル出力が成功しました。",
                     "空間データ出力(避難所)", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -860,7 +857,7 @@ namespace HazardMapCore.View
             // Every converted file is copied over the original of the same extension and then
             // removed. Any leftover "jgd2000" file in the temporary folder would also be copied.
             foreach (var line in filename) {
-                string ext = System.IO.Path.GetExtension(line);
+                string ext = System.IO.Path.GetExtension(line).ToUpper();
 
                 File.Copy(line, filepath + ext, true);
                 File.Delete(line);

@@ -1,0 +1,9 @@
+namespace KmlLib.Entity
+{
+    /// <summary>
+    /// 線のスタイル(LineStyle)
+    /// </summary>
+    public class LineStyle : StyleBase
+    {
+    }
+}
