@@ -13,7 +13,7 @@ namespace HazardMapCore.Setting
     /// <returns></returns>
     public static string GetLegendFolderPath()
     {
-      return Path.GetFullPath(@".\Legend");
+      return Path.GetFullPath(@".\legend");
     }
 
     /// <summary>
