@@ -86,25 +86,34 @@ namespace HazardMapCore.Tests
         }
 
         /// <summary>
-        /// 処理中に開いたモーダル画面を handler に渡して閉じ、開いた画面の文言を返す
+        /// 処理中に開いたモーダル画面を handler に渡して（結果が決まらなければOKで）閉じ、開いた画面の文言を返す
         /// </summary>
         public static List<string> WithDialogs(Action action, Action<Form> handler = null)
         {
             var shown = new List<string>();
+            var handled = new HashSet<Form>();
             var timer = new Timer() { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
-                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && handled.Add(f)).ToList())
                 {
-                    shown.Add(form.Text + ":" + string.Join("|", AllControls(form).Select(c => c.Text)));
-                    if (handler != null)
+                    // MonoのMessageBoxは本文をコントロールでなくフィールドに持つため、先頭に加える
+                    var texts = AllControls(form).Select(c => c.Text);
+                    var message = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                    if (message != null)
                     {
-                        handler(form);
+                        texts = new[] { (string)message.GetValue(form) }.Concat(texts);
                     }
-                    if (form.Visible)
+                    shown.Add(form.Text + ":" + string.Join("|", texts));
+                    // 画面の操作で別のモーダル画面が開いても次のTickで扱えるよう、操作は後で行う
+                    form.BeginInvoke((Action)(() =>
                     {
-                        form.DialogResult = DialogResult.OK;
-                    }
+                        handler?.Invoke(form);
+                        if (form.DialogResult == DialogResult.None)
+                        {
+                            form.DialogResult = DialogResult.OK;
+                        }
+                    }));
                 }
             };
             timer.Start();

@@ -180,6 +180,10 @@ namespace HazardMapCore.Manager
                 // This query is deferred, so it reads the current LayerSymbol both in the
                 // duplicate check and in the Concat below.
                 var otherSymbols = this.Project.LayerSymbol.Where(c => !Constant.SymbolTypeId.IsSameType(c.SymbolTypeId, symType));
+                // Without errors every line after the header that is not blank became one symbol,
+                // in order, so these are the one-based CSV line numbers of tempSymbols.
+                var lineNos = Enumerable.Range(1, csvLines.Count)
+                    .Where(n => n > 1 && !string.IsNullOrEmpty(string.Join(string.Empty, csvLines[n - 1]))).ToList();
                 List<string> errorMsg = new List<string>();
                 for (int i = 0; i < tempSymbols.Count; i++)
                 {
@@ -188,9 +192,8 @@ namespace HazardMapCore.Manager
                     // because those symbols are kept.
                     if (otherSymbols.Any(o => o.Name == sym.Name))
                     {
-                        // Here i is a zero-based index into the parsed symbols, not a CSV line
-                        // number; blank, header and failed lines are not counted.
-                        errorMsg.Add(string.Format("{0}行目 - 名称: {1} は重複しています。", i, sym.Name));
+                        // The CSV line number is reported, the same as ImportSymbol's messages.
+                        errorMsg.Add(string.Format("{0}行目 - 名称: {1} は重複しています。", lineNos[i], sym.Name));
                     }
                 }
 

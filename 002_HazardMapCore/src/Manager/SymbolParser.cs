@@ -173,8 +173,9 @@ namespace HazardMapCore.Manager
             };
             if (cols.Length < ColCount)
             {
-                // The column numbers in this message are zero-based, for example 1 for the name.
-                this.ErrorMessage = $"{CsvColNo.Name}列目:名称、{CsvColNo.Lat}列目:緯度、{CsvColNo.Lon}列目:経度 を入力してください。";
+                // CsvColNo is zero-based, so one is added to show column numbers as a spreadsheet
+                // does, for example 2 for the name.
+                this.ErrorMessage = $"{CsvColNo.Name + 1}列目:名称、{CsvColNo.Lat + 1}列目:緯度、{CsvColNo.Lon + 1}列目:経度 を入力してください。";
                 return null;
             }
             var name = cols[CsvColNo.Name];
@@ -249,7 +250,7 @@ namespace HazardMapCore.Manager
             };
             if (cols.Length < ColCount)
             {
-                this.ErrorMessage = $"{CsvColNo.Name}列目:名称、{CsvColNo.Lat}列目:緯度、{CsvColNo.Lon}列目:経度 を入力してください。";
+                this.ErrorMessage = $"{CsvColNo.Name + 1}列目:名称、{CsvColNo.Lat + 1}列目:緯度、{CsvColNo.Lon + 1}列目:経度 を入力してください。";
                 return null;
             }
 

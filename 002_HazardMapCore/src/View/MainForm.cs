@@ -801,10 +801,10 @@ namespace HazardMapCore.View
         /// <returns>Kmlファイルパス</returns>
         private string ShapeToKML( string shapeFilePath )
         {
-            // The caller passes a path without an extension. ".shp" is appended for the input, and
-            // the KML is written next to it with ".kml", so it lands in the same folder as the
-            // source.
-            string _shapeFilePath = shapeFilePath + ".shp";
+            // The caller passes a path without an extension. ".SHP" is appended for the input, in
+            // the upper case CreateShp writes, and the KML is written next to it with ".kml", so
+            // it lands in the same folder as the source.
+            string _shapeFilePath = shapeFilePath + ".SHP";
             string kmlFilePath = shapeFilePath + ".kml";
 
             OgrResult retRes = GdalUtil.Shape2KML( _shapeFilePath, kmlFilePath );

@@ -361,8 +361,8 @@ namespace HazardMapCore.View
         protected bool IsAllowExtension(string ext)
         {
             // Each filter entry is reduced to its extension, so "*.png;*.bmp" gives ".png" and
-            // ".bmp"; the comparison is case-sensitive, so ".PNG" does not match ".png".
-            return HazardMapConfigEntity.Config.SymbolMaster.SymbolImageFilter.Split(';').Select<string, string>(f => Path.GetExtension(f)).Contains<string>(ext);
+            // ".bmp"; case is ignored as Windows file names do, so ".PNG" matches ".png".
+            return HazardMapConfigEntity.Config.SymbolMaster.SymbolImageFilter.Split(';').Select<string, string>(f => Path.GetExtension(f)).Contains<string>(ext, StringComparer.OrdinalIgnoreCase);
         }
 
         /// <summary>
