@@ -68,7 +68,7 @@ namespace HazardMapCore.Tests
         [Fact]
         public void MeshReflectDrawsChosenDepthFieldAndContourWithLegendColours()
         {
-            // 既定(水災)の凡例CSVは同梱されていないため同梱の国土数値情報(A31)を使う。その列名 A31_001 がないので列を選ばせる
+            // 国土数値情報(A31)の凡例では列 A31_001 を探す。それがないので列を選ばせる
             using (var form = OpenProject(() => Setting.Setting.Instance.DepthLegend = new LegendSetting { Kind = LegendKind.Nlni, FileName = "国土数値情報_浸水想定区域(A31)用.csv" }))
             {
                 var mesh = Mngr(form).Project.LayerMesh;
