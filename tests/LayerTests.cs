@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -58,9 +57,9 @@ namespace HazardMapCore.Tests
                 Add(form, "AddMapItem", maps, WritePolygons(Path.GetFullPath("river"), "NAME", "本川"));
                 List<string> calls = null;
 
-                var shown = Messages(() => calls = PageCalls(() => Call(form, "ReflectMapLayer")));
+                var shown = WithDialogs(() => calls = PageCalls(() => Call(form, "ReflectMapLayer")));
 
-                Assert.Equal(new[] { "SHXファイルが存在しません。" }, shown);
+                Assert.Contains("SHXファイルが存在しません。", Assert.Single(shown));
                 Assert.Equal(new[] { "本川" }, Values(calls.Single(c => c.StartsWith("drawMapLayer(")), "NAME"));
             }
         }
@@ -185,20 +184,6 @@ namespace HazardMapCore.Tests
         }
 
         /// <summary>
-        /// 開いた画面の文言(メッセージボックスは Mono の MessageBoxForm が持つ本文、それ以外は題名)を返す
-        /// </summary>
-        internal static List<string> Messages(Action action)
-        {
-            var messages = new List<string>();
-            WithDialogs(action, dialog =>
-            {
-                var text = dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                messages.Add(text != null ? (string)text.GetValue(dialog) : dialog.Text);
-            });
-            return messages;
-        }
-
-        /// <summary>
         /// 追加ボタンと同じく、ファイルをリストとプロジェクトのレイヤに加える
         /// </summary>
         private static string Add(MainForm form, string addItem, List<LayerShapeEntity> layer, string file)
@@ -241,10 +226,11 @@ namespace HazardMapCore.Tests
                 LayerTests.Mngr(form).Project.LayerSymbol.AddRange(new[] { Symbol("第一小学校", 124, 3, 139.1, 35.2), Symbol("中央公園", 224, 0, 139.3, 35.4) });
                 var folder = OutputFolder(form);
 
-                var shown = LayerTests.Messages(() => Call(form, "tsmiHinansyoOutput_Click", null, EventArgs.Empty));
+                var shown = WithDialogs(() => Call(form, "tsmiHinansyoOutput_Click", null, EventArgs.Empty));
 
                 // 最後の Process.Start(フォルダ) は Mono では Win32Exception になり、このあとにエラー表示が続く
-                Assert.Equal(new[] { "Browse For Folder", "避難所のファイル出力が成功しました。" }, shown.Take(2));
+                Assert.StartsWith("Browse For Folder:", shown[0]);
+                Assert.Contains("避難所のファイル出力が成功しました。", shown[1]);
                 using (var reader = new ShapeReader(Path.Combine(folder, "Shelter")))
                 {
                     Assert.Equal(2, reader.DbfHead.RecordCnt);
@@ -272,9 +258,10 @@ namespace HazardMapCore.Tests
                 LayerTests.Mngr(form).Project.LayerHatch.AddRange(new[] { Hatch(139.0), Hatch(139.5) });
                 var folder = OutputFolder(form);
 
-                var shown = LayerTests.Messages(() => Call(form, "tsmiHatchOutput_Click", null, EventArgs.Empty));
+                var shown = WithDialogs(() => Call(form, "tsmiHatchOutput_Click", null, EventArgs.Empty));
 
-                Assert.Equal(new[] { "Browse For Folder", "立退き避難区域のファイル出力が成功しました。" }, shown.Take(2));
+                Assert.StartsWith("Browse For Folder:", shown[0]);
+                Assert.Contains("立退き避難区域のファイル出力が成功しました。", shown[1]);
                 using (var reader = new ShapeReader(Path.Combine(folder, "EvacuationAreas")))
                 {
                     Assert.Equal(2, reader.DbfHead.RecordCnt);
@@ -296,9 +283,9 @@ namespace HazardMapCore.Tests
         {
             using (var form = LayerTests.OpenProject())
             {
-                var shown = LayerTests.Messages(() => Call(form, handler, null, EventArgs.Empty));
+                var shown = WithDialogs(() => Call(form, handler, null, EventArgs.Empty));
 
-                Assert.Equal(new[] { "出力する対象がありません。" }, shown);
+                Assert.Contains("出力する対象がありません。", Assert.Single(shown));
             }
         }
 
@@ -315,9 +302,11 @@ namespace HazardMapCore.Tests
                 File.WriteAllText(Path.Combine(folder, name + ".SHP"), "old");
 
                 // 確認は OK で閉じられ、「はい」ではないので中止する
-                var shown = LayerTests.Messages(() => Call(form, handler, null, EventArgs.Empty));
+                var shown = WithDialogs(() => Call(form, handler, null, EventArgs.Empty));
 
-                Assert.Equal(new[] { "Browse For Folder", "既に出力されたファイルが存在します。\n上書きしてよろしいですか？" }, shown);
+                Assert.Equal(2, shown.Count);
+                Assert.StartsWith("Browse For Folder:", shown[0]);
+                Assert.Contains("既に出力されたファイルが存在します。\n上書きしてよろしいですか？", shown[1]);
                 Assert.Equal(new[] { name + ".SHP" }, Directory.GetFiles(folder).Select(Path.GetFileName));
                 Assert.Equal("old", File.ReadAllText(Path.Combine(folder, name + ".SHP")));
             }
@@ -329,7 +318,7 @@ namespace HazardMapCore.Tests
         private static string OutputFolder(MainForm form)
         {
             var folder = Directory.CreateDirectory(Path.GetFullPath("out")).FullName;
-            typeof(MainForm).GetField("savedOutPutFolders", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, folder);
+            typeof(MainForm).GetField("savedOutPutFolders", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(form, folder);
             return folder;
         }
 
