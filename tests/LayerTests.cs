@@ -6,12 +6,15 @@ using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using HazardMapCore.Common;
+using HazardMapCore.Entity.Gdal;
 using HazardMapCore.Entity.Project;
 using HazardMapCore.Manager;
 using HazardMapCore.Map;
 using HazardMapCore.Setting;
+using HazardMapCore.Utility;
 using HazardMapCore.View;
 using ShapeLib;
 using ShapeLib.Entity;
@@ -159,6 +162,26 @@ namespace HazardMapCore.Tests
                 Assert.Equal(new[] { 139.1, 35.1, 139.2, 35.2 }, new[] { hatch[0].Lon, hatch[0].Lat, hatch[2].Lon, hatch[2].Lat });
                 Assert.True(Get<Button>(form, "btnHatch").Enabled);
             }
+        }
+
+        [Fact]
+        public void GdalInfoReadsSignedExtentFromLargeSummaryAndSavesAsXml()
+        {
+            Start();
+            // 西経・南緯の範囲と、パイプの容量を超える ogrinfo の要約になる長い属性名の一覧
+            var properties = string.Join(", ", Enumerable.Range(0, 200).Select(i => string.Format("\"f{0:000}_{1}\": {0}", i, new string('x', 400))));
+            var path = Path.GetFullPath("west.geojson");
+            File.WriteAllText(path, "{\"type\": \"FeatureCollection\", \"features\": [{\"type\": \"Feature\", \"properties\": {" + properties
+                + "}, \"geometry\": {\"type\": \"Polygon\", \"coordinates\": [[[-120.5, -35.25], [-119.0, -35.25], [-119.0, -34.0], [-120.5, -35.25]]]}}]}");
+
+            var read = Task.Run(() => GdalUtil.GetGeoJSONCoordinateRange(path));
+
+            Assert.True(read.Wait(60000), "ogrinfo did not finish");
+            var info = read.Result;
+            Assert.Equal(new[] { -120.5, -35.25, -119.0, -34.0 }, new[] { info.MinCoordinate.Lon, info.MinCoordinate.Lat, info.MaxCoordinate.Lon, info.MaxCoordinate.Lat });
+            info.Save(Path.GetFullPath("info.xml"));
+            var saved = GdalInfoEntity.Load<GdalInfoEntity>(Path.GetFullPath("info.xml"));
+            Assert.Equal(new object[] { "west", 1, -119.75, -34.625 }, new object[] { saved.LayerName, saved.FeatureCount, saved.CenterCoordinate.Lon, saved.CenterCoordinate.Lat });
         }
 
         /// <summary>

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -85,6 +87,59 @@ namespace HazardMapCore.Tests
                 var draw = calls.Single(c => c.StartsWith("drawMapLayer("));
                 Assert.Contains("国道", draw);
                 Assert.Contains("'10,20,30'", draw);
+            }
+        }
+
+        [Fact]
+        public void OpenProjectWithUnknownTileMapAndOwnOpacityKeepsAllLayers()
+        {
+            Start();
+            var mngr = new ProjectManager();
+            mngr.CreateNew("第1", Constant.ProjectsFolder);
+            mngr.Project.LayerMap.TileMapName = string.Empty;
+            mngr.Project.LayerMap.ShapeMaps.Add(new LayerShapeEntity() { Id = 1, FilePath = WritePolygons(Path.Combine(mngr.ProjectFolder, "roads"), "名称", "国道") });
+            // 不透明度が既定と違い、浸水深がなくコンターだけのメッシュレイヤ
+            mngr.Project.LayerMesh.Opacity = 50;
+            mngr.Project.LayerMesh.ShapeContours.Add(new LayerShapeEntity() { Id = 1, FilePath = WritePolygons(Path.Combine(mngr.ProjectFolder, "contour"), "浸水深", "0.5") });
+            mngr.Save();
+
+            using (var form = new MainForm())
+            {
+                List<string> calls = null;
+                Assert.Empty(WithDialogs(() => calls = PageCalls(() =>
+                {
+                    Call(form, "Reflesh", mngr.ProjectFile);
+                    Call(form, "ShowProject");
+                })));
+                Call(form, "SaveProject");
+
+                Assert.Contains(calls, c => c.StartsWith("drawMapLayer("));
+                Assert.Contains(calls, c => c.StartsWith("drawContour("));
+                var mesh = ProjectEntity.Load<ProjectEntity>(mngr.ProjectFile).LayerMesh;
+                Assert.Equal(50m, mesh.Opacity);
+                Assert.Equal("contour.SHP", Path.GetFileName(Assert.Single(mesh.ShapeContours).FilePath));
+            }
+        }
+
+        [Fact]
+        public void ClosingAProjectFromTheMenuAsksToSaveAndClearsTheScreen()
+        {
+            using (var form = LayerTests.OpenProject())
+            {
+                var mngr = Get<ProjectManager>(form, "ProjMngr");
+                var file = mngr.ProjectFile;
+                var shp = WritePolygons(Path.GetFullPath("roads"), "名称", "国道");
+                Call(form, "AddMapItem", new LayerShapeEntity() { Id = 1, FilePath = shp });
+                mngr.Project.LayerMap.ShapeMaps.Add(new LayerShapeEntity() { Id = 1, FilePath = shp });
+
+                var shown = WithDialogs(() => Call(form, "tsmiCloseProject_Click", form, EventArgs.Empty), dialog => dialog.DialogResult = DialogResult.Yes);
+
+                Assert.Contains("'河川A' は変更されています。", Assert.Single(shown));
+                Assert.Single(ProjectEntity.Load<ProjectEntity>(file).LayerMap.ShapeMaps);
+                Assert.Null(mngr.Project);
+                Assert.Empty(Get<ListView>(form, "lstMapFiles").Items);
+                Assert.Equal("ハザードマップ作成支援ツール", form.Text);
+                Assert.False(Get<Button>(form, "btnSymbolImport").Enabled);
             }
         }
 

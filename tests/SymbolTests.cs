@@ -186,11 +186,20 @@ namespace HazardMapCore.Tests
             using (var form = OpenNewProject(out var proj))
             {
                 var icon = WriteIcon("bousai.png");
+                string editedKeys = null;
 
                 var dialogs = WithDialogs(() => Call(form, "tsmiSymbolMaster_Click", null, EventArgs.Empty), dialog =>
                 {
                     if (dialog is SymbolMasterEditForm editor)
                     {
+                        // 避難所のアイコンを差し替えて確定すると、その種別のIDでアイコンが登録される
+                        var list = Get<ListView>(editor, "lstSymbolMaster");
+                        list.Items[0].Selected = true;
+                        Call(editor, "EditStart");
+                        Get<HazardMapCore.View.Panel.FileSelectPanel>(editor, "pnlIcon").Value = WriteIcon("hinanjo2.png");
+                        Call(editor, "EditConfirm");
+                        editedKeys = list.Items[0].ImageKey + ":" + string.Join(",", list.SmallImageList.Images.Keys.Cast<string>().OrderBy(k => k));
+
                         Get<HazardMapCore.View.Panel.FileSelectPanel>(editor, "pnlIcon").Value = icon;
                         Get<TextBox>(editor, "txtType").Text = "防災倉庫";
                         Get<System.Windows.Forms.Panel>(editor, "pnlFontColor").BackColor = Color.FromArgb(200, 10, 20);
@@ -205,6 +214,7 @@ namespace HazardMapCore.Tests
 
                 Assert.StartsWith("シンボルマスター編集:", dialogs[0]);
                 Assert.Contains("シンボルマスターを保存し、再描画します。", dialogs[1]);
+                Assert.Equal("124:124,224", editedKeys);
                 var reopened = new ProjectManager();
                 reopened.Open(proj.ProjectFile);
                 var type = reopened.SymMngr.SymbolMaster.SymbolTypes.Single(t => t.Type == "防災倉庫");

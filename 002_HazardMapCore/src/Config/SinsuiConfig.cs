@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Xml;
 using System.Xml.Linq;
 using System.Collections.Generic;
 
@@ -58,9 +59,16 @@ namespace HazardMapCore.Config
             var configFilePath = CreateFilePath(folderPath);
             if (File.Exists(configFilePath))
             {
-                // A file that exists but is malformed makes XDocument.Load throw here, before
-                // logging is set up.
-                xdoc = XDocument.Load(configFilePath);
+                // A file that exists but is malformed leaves xdoc null too, so the defaults are
+                // used.
+                try
+                {
+                    xdoc = XDocument.Load(configFilePath);
+                }
+                catch (XmlException)
+                {
+                    xdoc = null;
+                }
             }
             // Logging starts here, before legends load, so log writes made while loading legends
             // use the configured level.

@@ -47,16 +47,18 @@ namespace HazardMapCore.Utility
       var cmdArgs = string.Format("-al -so \"{0}\"", geojsonFilePath);
       var process = CreateProcess(cmdPath, cmdArgs);
       process.Start();
-      // Only standard output is redirected, so the tool's error text is not captured here.
+      // Only standard output is redirected, so the tool's error text is not captured here. It is
+      // read to the end before waiting, so a summary larger than the pipe buffer cannot block the
+      // tool.
+      var output = process.StandardOutput.ReadToEnd();
       process.WaitForExit();
       if (process.ExitCode != 0)
       {
-        LogWriter.Log.Write(LoggerLib.LogLevel.Error, string.Format("GetGeoJSONCoordinateRange: error. {0}", process.StandardOutput.ReadToEnd()));
+        LogWriter.Log.Write(LoggerLib.LogLevel.Error, string.Format("GetGeoJSONCoordinateRange: error. {0}", output));
         return null;
       }
-      // Output is read only after exit; a successful run returns a parsed entity even if no known
-      // keys appear.
-      return String2GdalInfo(process.StandardOutput.ReadToEnd());
+      // A successful run returns a parsed entity even if no known keys appear.
+      return String2GdalInfo(output);
     }
 
     /// <summary>
@@ -85,13 +87,14 @@ namespace HazardMapCore.Utility
       cmdArgs = string.Format(cmdArgs, shapeFilePath, layerName);
       var process = CreateProcess(cmdPath, cmdArgs);
       process.Start();
+      var output = process.StandardOutput.ReadToEnd();
       process.WaitForExit();
       if (process.ExitCode != 0)
       {
-        LogWriter.Log.Write(LoggerLib.LogLevel.Error, string.Format("GetShapeInfo: error. {0}", process.StandardOutput.ReadToEnd()));
+        LogWriter.Log.Write(LoggerLib.LogLevel.Error, string.Format("GetShapeInfo: error. {0}", output));
         return null;
       }
-      return String2GdalInfo(process.StandardOutput.ReadToEnd());
+      return String2GdalInfo(output);
     }
 
     /// <summary>
@@ -172,9 +175,9 @@ namespace HazardMapCore.Utility
             return resultCoordinate;
           };
 
-          // The extent is split on '-', so a negative coordinate splits into extra parts and
-          // shifts which part is read as the maximum.
-          var splitedDetail = detail.Split('-');
+          // The extent is split on the " - " between the two pairs, so a negative coordinate keeps
+          // its sign.
+          var splitedDetail = detail.Split(new[] { " - " }, StringSplitOptions.None);
           result.MinCoordinate = string2Coordinate(trimBrackets(splitedDetail[0]));
           // When there is no second part the maximum stays at a default CoordinateEntity.
           result.MaxCoordinate = 2 <= splitedDetail.Length ? string2Coordinate(trimBrackets(splitedDetail[1])) : new CoordinateEntity();

@@ -38,16 +38,16 @@ namespace HazardMapCore.Utility
       //親ディレクトリの作成
       foreach (var directory in directorys)
       {
-        // Paths are mapped by replacing every occurrence of src, so src text that appears again
-        // deeper in a path is also replaced.
-        Directory.CreateDirectory(directory.Replace(src, dest));
+        // Paths are mapped by replacing only the leading src, so src text that appears again
+        // deeper in a path is kept.
+        Directory.CreateDirectory(dest + directory.Substring(src.Length));
       }
 
       //コピー元のディレクトリとファイルを再帰的にコピー
       foreach (var file in files)
       {
         // ファイルのコピー
-        var destFile = file.Replace(src, dest);
+        var destFile = dest + file.Substring(src.Length);
         // Existing files in dest are overwritten.
         File.Copy(file, destFile, true);
       }
@@ -56,11 +56,13 @@ namespace HazardMapCore.Utility
 
     public static Size GetTextSize(string text, Font fnt)
     {
-      // A 1x1 bitmap only supplies a Graphics object for measuring; neither the bitmap nor the
-      // Graphics is disposed here.
-      var g = Graphics.FromImage(new Bitmap(1, 1));
-      TextRenderer.DrawText(g, text, fnt, new Point(0, 0), Color.Black);
-      return TextRenderer.MeasureText(g, text, fnt);
+      // A 1x1 bitmap only supplies a Graphics object for measuring; both are disposed after.
+      using (var bmp = new Bitmap(1, 1))
+      using (var g = Graphics.FromImage(bmp))
+      {
+        TextRenderer.DrawText(g, text, fnt, new Point(0, 0), Color.Black);
+        return TextRenderer.MeasureText(g, text, fnt);
+      }
     }
   }
 }

@@ -38,19 +38,20 @@ namespace HazardMapCore.View {
 		/// 設定
 		/// </summary>
 		private void SetSetting() {
-			SettingForm frm = new SettingForm();
-			if(frm.ShowDialog() == DialogResult.OK) {
-				// Legends are reloaded before the mesh and dzone layers are redrawn, because those
-				// layers take their colours from them.
-				SinsuiConfig.LoadLegends();
-				InitLegend();
-				RefreshLegends();
-				ReflectMeshLayer();
-				ReflectDzoneLayer();
+			using(SettingForm frm = new SettingForm()) {
+				if(frm.ShowDialog() == DialogResult.OK) {
+					// Legends are reloaded before the mesh and dzone layers are redrawn, because those
+					// layers take their colours from them.
+					SinsuiConfig.LoadLegends();
+					InitLegend();
+					RefreshLegends();
+					ReflectMeshLayer();
+					ReflectDzoneLayer();
 
-				// The proxy is rebuilt after settings change, so later map requests use the
-				// current system proxy.
-				MapController.Proxy = GetProxy(WebRequest.GetSystemWebProxy(), testuri);
+					// The proxy is rebuilt after settings change, so later map requests use the
+					// current system proxy.
+					MapController.Proxy = GetProxy(WebRequest.GetSystemWebProxy(), testuri);
+				}
 			}
 		}
 
@@ -64,9 +65,10 @@ namespace HazardMapCore.View {
 				if(NotifySave()) {
 					return;
 				}
-				SymbolMasterEditForm frm = new SymbolMasterEditForm(ProjMngr);
-				if(frm.ShowDialog() == DialogResult.OK) {
-					this.Reflesh(ProjMngr.ProjectFile);
+				using(SymbolMasterEditForm frm = new SymbolMasterEditForm(ProjMngr)) {
+					if(frm.ShowDialog() == DialogResult.OK) {
+						this.Reflesh(ProjMngr.ProjectFile);
+					}
 				}
 			} catch(Exception ex) {
 				LogWriter.Log.Write(LoggerLib.LogLevel.ERROR, Util.GetCurrentMethodFullName(), ex);
@@ -186,15 +188,18 @@ namespace HazardMapCore.View {
 		/// </summary>
 		private void btnAddMap_Click(object sender, EventArgs e) {
 			try {
-				// The check is ">" not ">=", so adding is refused only once the list already
-				// exceeds MaxFileCount; one dialog can still add several files past the limit,
-				// because the loop below does not recount.
-				if(lstMapFiles.Items.Count > MaxFileCount) {
+				// Adding is refused once the list holds MaxFileCount files, before the dialog and
+				// again for each file that one dialog picked.
+				if(lstMapFiles.Items.Count >= MaxFileCount) {
 					MessageBox.Show("これ以上追加できません。", "ハザードマップ作成支援ツール");
 					return;
 				}
 
 				foreach(var shapeFile in this.SelectShapeFile()) {
+					if(lstMapFiles.Items.Count >= MaxFileCount) {
+						MessageBox.Show("これ以上追加できません。", "ハザードマップ作成支援ツール");
+						break;
+					}
 					// A file already in ShapeMaps is skipped, so the same shapefile path never
 					// appears twice in the map layer; the comparison is an exact string match, so
 					// the same file reached by a differently written path is not caught.
@@ -328,10 +333,12 @@ namespace HazardMapCore.View {
 			// so they agree only while the caller passes that same object, as SetLayerSetting
 			// does.
 			cbTileMap.Checked = ProjMngr.Project.LayerMap.IsShowTile;
-			// SingleOrDefault returns null when no tile config matches TileMapName, and reading
-			// .Url then throws; it also throws if two configs share the name. Callers rely on the
-			// saved name being present exactly once in TileMapInfos.
-			cbTileList.SelectedValue = HazardMapConfigEntity.Config.TileMapInfos.SingleOrDefault(t => t.Name == ProjMngr.Project.LayerMap.TileMapName).Url;
+			// A saved name that no tile config has any more (or an empty one) keeps the current
+			// choice; SingleOrDefault still throws if two configs share the name.
+			TileMapConfigEntity tileMap = HazardMapConfigEntity.Config.TileMapInfos.SingleOrDefault(t => t.Name == ProjMngr.Project.LayerMap.TileMapName);
+			if(tileMap != null) {
+				cbTileList.SelectedValue = tileMap.Url;
+			}
 			foreach(LayerShapeEntity map in entity.ShapeMaps) {
 				AddMapItem(map);
 			}
@@ -579,14 +586,18 @@ namespace HazardMapCore.View {
 		/// </summary>
 		private void btnAddMesh_Click(object sender, EventArgs e) {
 			try {
-				// Depth files use a fixed limit of 1000 rather than MaxFileCount, with the same
-				// ">" test, so one multi-select can push the list past 1000.
-				if(lstDepthFiles.Items.Count > 1000) {
+				// Depth files use a fixed limit of 1000 rather than MaxFileCount, checked the same
+				// way before the dialog and for each picked file.
+				if(lstDepthFiles.Items.Count >= 1000) {
 					MessageBox.Show("これ以上追加できません。", "ハザードマップ作成支援ツール");
 					return;
 				}
 
 				foreach(var file in this.SelectFile("Kmlファイル(*.kml,*.kmz)|*.kml;*.kmz|ESRI Shapefile(*.shp)|*.shp")) {
+					if(lstDepthFiles.Items.Count >= 1000) {
+						MessageBox.Show("これ以上追加できません。", "ハザードマップ作成支援ツール");
+						break;
+					}
 					if(ProjMngr.Project.LayerMesh.ShapeDepths.Any(d => d.FilePath == file)) {
 						continue;
 					}
@@ -622,12 +633,16 @@ namespace HazardMapCore.View {
 		/// </summary>
 		private void btnAddContour_Click(object sender, EventArgs e) {
 			try {
-				if(lstContourFiles.Items.Count > MaxFileCount) {
+				if(lstContourFiles.Items.Count >= MaxFileCount) {
 					MessageBox.Show("これ以上追加できません。", "ハザードマップ作成支援ツール");
 					return;
 				}
 
 				foreach(var file in this.SelectShapeFile()) {
+					if(lstContourFiles.Items.Count >= MaxFileCount) {
+						MessageBox.Show("これ以上追加できません。", "ハザードマップ作成支援ツール");
+						break;
+					}
 					if(ProjMngr.Project.LayerMesh.ShapeContours.Any(c => c.FilePath == file)) {
 						continue;
 					}
@@ -758,7 +773,8 @@ namespace HazardMapCore.View {
 			}
 
 			// NumericUpDown throws if Opacity lies outside its Minimum..Maximum, which aborts
-			// loading the rest of the mesh layer.
+			// loading the rest of the mesh layer. A changed value raises ValueChanged, which
+			// rebuilds the project's mesh layer from the still empty lists.
 			nudMeshOpacity.Value = entity.Opacity;
 
 			foreach(LayerShapeEntity depth in entity.ShapeDepths) {
@@ -768,6 +784,8 @@ namespace HazardMapCore.View {
 			foreach(LayerShapeEntity contour in entity.ShapeContours) {
 				AddContourItem(contour);
 			}
+			// The filled lists are taken back into the project's mesh layer.
+			ProjMngr.Project.LayerMesh = this.MeshLayer2Entity();
 
 			ReflectMeshLayer();
 		}

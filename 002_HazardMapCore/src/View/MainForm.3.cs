@@ -516,9 +516,9 @@ namespace HazardMapCore.View
                 //選択したシンボルは除外する
                 if (isExpectedSelectRow && selectedIndices.Any(s => s == i))
                     continue;
-                // The stored text is compared with the trimmed input, so a name that differs only
-                // by leading or trailing spaces from an existing one passes the check.
-                if (lstSymbolList.Items[i].SubItems[0].Text == txtSymbolName.Text.Trim())
+                // Both names are compared trimmed, so a name that differs only by leading or
+                // trailing spaces from an existing one is a duplicate.
+                if (lstSymbolList.Items[i].SubItems[0].Text.Trim() == txtSymbolName.Text.Trim())
                 {
                     ShowErrorMessage("名称が重複しています。一意となる名称にしてください。");
                     return false;
@@ -688,9 +688,9 @@ namespace HazardMapCore.View
         {
             try
             {
-                // The check uses greater-than, so adding is still allowed when the count equals
-                // MaxFileCount, and one selection can add several files past it.
-                if (lstDzoneFiles.Items.Count > MaxFileCount)
+                // Adding is refused once the list holds MaxFileCount files, before the dialog and
+                // again for each file that one selection picked.
+                if (lstDzoneFiles.Items.Count >= MaxFileCount)
                 {
                     MessageBox.Show("これ以上追加できません。", "ハザードマップ作成支援ツール");
                     return;
@@ -698,6 +698,11 @@ namespace HazardMapCore.View
 
                 foreach (var dzoneFilePath in SelectShapeFile())
                 {
+                    if (lstDzoneFiles.Items.Count >= MaxFileCount)
+                    {
+                        MessageBox.Show("これ以上追加できません。", "ハザードマップ作成支援ツール");
+                        break;
+                    }
                     // A file already in the project is skipped, so the same shapefile path is
                     // never listed twice.
                     if (ProjMngr.Project.LayerDzone.ShapeDzones.Any(d => d.FilePath == dzoneFilePath))

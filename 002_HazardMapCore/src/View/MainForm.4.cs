@@ -89,10 +89,11 @@ namespace HazardMapCore.View
                     {
                         var targetHatch = item.Tag as LayerHatchEntity;
                         // Because the loop runs from the bottom, kept hatches are added to the map
-                        // and the project in reverse list order.
+                        // in reverse list order; inserting each at the head keeps the project in
+                        // list order.
                         browserCtrl.AddHatch(targetHatch.Hatch);
 
-                        ProjMngr.Project.LayerHatch.Add(targetHatch);
+                        ProjMngr.Project.LayerHatch.Insert(0, targetHatch);
                     }
                     else
                     {
@@ -229,8 +230,9 @@ namespace HazardMapCore.View
 
             int maxWidth = 90;
 
-            // Existing swatches and text boxes are removed first, so rebuilding the legend never
-            // leaves rows from the previous legend type.
+            // Existing swatches and text boxes are disposed and removed first, so rebuilding the
+            // legend never leaves rows from the previous legend type.
+            grpLegend.Controls.Cast<Control>().ToList().ForEach(c => c.Dispose());
             grpLegend.Controls.Clear();
             TextBox lastTextBox = null;
             for (int i = 0; i < legends.Count(); i++)

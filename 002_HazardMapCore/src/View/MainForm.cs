@@ -282,6 +282,7 @@ namespace HazardMapCore.View
             try
             {
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                response.Close();
             }
             catch( WebException e )
             {
@@ -311,6 +312,7 @@ namespace HazardMapCore.View
                 try
                 {
                     HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                    response.Close();
                 }
                 catch( WebException e1 )
                 {
@@ -1166,9 +1168,20 @@ namespace HazardMapCore.View
                 return;
             }
 
-            // Closing neither prompts to save nor clears the displayed layers. Callers that need
-            // those must do them first.
+            // Edits are offered for saving first. The layers, hatches, symbol controls and title
+            // of the closed project are then cleared, and the panels disabled as at start.
+            this.ConfirmSave();
+
+            this.Clear();
+            this.lstHatchList.Items.Clear();
+            this.browserCtrl.ClearHatch();
+
             this.ProjMngr.Close();
+
+            this.pnlControlPanelLayer.Enabled = false;
+            this.SetSymbolLayerEnabled( false );
+
+            this.SetTitle();
         }
 
         /// <summary>

@@ -271,15 +271,18 @@ namespace HazardMapCore.View
 
             // サイズ伺い
             var imageSizeDialog = GetOutputImageSize();
+            if(imageSizeDialog.DialogResult != DialogResult.OK) {
+                return;
+            }
 
             // 画像生成
             System.Threading.Thread.Sleep(1000);
             // The pause before capturing gives the closed dialogs time to disappear from the map
             // area.
-            var captureMap = GetCapture(imageSizeDialog.ImageWidth, imageSizeDialog.ImageHeight, imageSizeDialog.IntervalMilliSec);
-
-            // 保存
-            captureMap.Save(saveFileDialog.FileName);
+            using(var captureMap = GetCapture(imageSizeDialog.ImageWidth, imageSizeDialog.ImageHeight, imageSizeDialog.IntervalMilliSec)) {
+                // 保存
+                captureMap.Save(saveFileDialog.FileName);
+            }
 
             // 保存フォルダを表示
             System.Diagnostics.Process.Start(Path.GetDirectoryName(saveFileDialog.FileName));
@@ -375,6 +378,7 @@ namespace HazardMapCore.View
                             i * mapWidth, v * mapHeight    // 表示先X,Y座標
                         );
                     }
+                    capture.Dispose();
                     // After each tile except the last in a row, the browser slides left by one
                     // panel width, so the next strip of the map shows in the panel.
                     if(i < (numberVertical - 1)) {
@@ -386,7 +390,7 @@ namespace HazardMapCore.View
                 // After each row except the last, the browser moves up and back to the left edge,
                 // so the next row starts at column 0.
                 if(v < numberHorizontal - 1) {
-                    browserCtrl.Browser.Top = browserCtrl.Browser.Top - pnlMain.Height;
+                    browserCtrl.Browser.Top = browserCtrl.Browser.Top - mapHeight;
                     browserCtrl.Browser.Left = 0;
                     RefleshMap(intervalMilliSec);
                 }

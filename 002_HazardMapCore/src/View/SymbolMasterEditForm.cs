@@ -432,15 +432,14 @@ namespace HazardMapCore.View
         /// <param name="item">リストビューアイテム</param>
         protected void SetListViewItem(SymbolTypeEntity entity, ListViewItem item)
         {
-            // Set before the id is copied below, so the key comes from the id of the entity being
-            // passed in.
+            // The key comes from the id of the entity being passed in, which EditConfirm has
+            // already set to the id of the item's type.
             item.ImageKey = entity.SymbolTypeId.ToString();
             item.SubItems[1].Text = entity.Type;
             item.SubItems[2].Text = this.GetDisplayFontValue(entity.Font);
             item.ForeColor = entity.Font.ForeColor;
-            // The edited entity is built fresh from the controls with no id, so it takes over the
-            // id of the entity it replaces; this keeps the image key and the placed symbols that
-            // refer to the id pointing at the same type.
+            // The edited entity takes over the id of the entity it replaces; this keeps the placed
+            // symbols that refer to the id pointing at the same type.
             entity.SymbolTypeId = (item.Tag as SymbolTypeEntity).SymbolTypeId;
             item.Tag = entity;
         }
@@ -461,7 +460,12 @@ namespace HazardMapCore.View
         /// <param name="entity">種別エンティティ</param>
         protected void AddImageList(SymbolTypeEntity entity)
         {
-            Image image = Image.FromFile(this.GetIconPath(entity));
+            // A copy is kept, so the icon file is released as soon as it is read.
+            Image image;
+            using(Image file = Image.FromFile(this.GetIconPath(entity)))
+            {
+                image = new Bitmap(file);
+            }
             // An edit or repeat add reuses the same key, so the old image is removed first to let
             // the new one take the key.
             if(this.lstSymbolMaster.SmallImageList.Images.ContainsKey(entity.SymbolTypeId.ToString()))
@@ -590,8 +594,10 @@ namespace HazardMapCore.View
             }
 
             // IconPath is left empty, so Apply imports the chosen file again for the edited type
-            // even if it was not changed.
+            // even if it was not changed. The fresh entity takes the edited type's id first, so
+            // its image is keyed under that id.
             var entity = this.Controls2Entity();
+            entity.SymbolTypeId = (this.lstSymbolMaster.SelectedItems[0].Tag as SymbolTypeEntity).SymbolTypeId;
 
             this.AddImageList(entity);
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Xml.Serialization;
 
 using HazardMapCore.Entity.Project;
 
@@ -60,7 +61,9 @@ namespace HazardMapCore.Entity.Gdal
 
         /// <summary>
         /// ファイルパスとレイヤ名のセット
+        /// XmlSerializerは辞書を扱えないため、保存・読込の対象外とする
         /// </summary>
+        [XmlIgnore]
         public Dictionary<string, string> Layers { get; set; } = new Dictionary<string, string>();
     }
 }

@@ -41,32 +41,34 @@ namespace HazardMapCore.View.Panel
             {
                 if (Mode == SelectMode.File)
                 {
-                    OpenFileDialog dlg = new OpenFileDialog();
-
-                    dlg.Title = "ファイルを選択してください。";
-                    // A null or empty Filter falls back to all files.
-                    dlg.Filter = string.IsNullOrEmpty(Filter) ? "すべてのファイル(*.*)|*.*" : Filter;
-                    dlg.RestoreDirectory = true;
-                    // Opens on the current path so browsing again starts from the previous choice.
-                    dlg.FileName = Value;
-
-                    if (dlg.ShowDialog() == DialogResult.OK)
+                    using (OpenFileDialog dlg = new OpenFileDialog())
                     {
-                        txtFilePath.Text = dlg.FileName;
+                        dlg.Title = "ファイルを選択してください。";
+                        // A null or empty Filter falls back to all files.
+                        dlg.Filter = string.IsNullOrEmpty(Filter) ? "すべてのファイル(*.*)|*.*" : Filter;
+                        dlg.RestoreDirectory = true;
+                        // Opens on the current path so browsing again starts from the previous choice.
+                        dlg.FileName = Value;
+
+                        if (dlg.ShowDialog() == DialogResult.OK)
+                        {
+                            txtFilePath.Text = dlg.FileName;
+                        }
                     }
                 }
                 else
                 {
-                    FolderBrowserDialog dlg = new FolderBrowserDialog()
+                    using (FolderBrowserDialog dlg = new FolderBrowserDialog()
                     {
                         Description = "フォルダを指定してください。",
                         ShowNewFolderButton = true,
                         SelectedPath = Value
-                    };
-
-                    if (dlg.ShowDialog() == DialogResult.OK)
+                    })
                     {
-                        txtFilePath.Text = dlg.SelectedPath;
+                        if (dlg.ShowDialog() == DialogResult.OK)
+                        {
+                            txtFilePath.Text = dlg.SelectedPath;
+                        }
                     }
                 }
             }
