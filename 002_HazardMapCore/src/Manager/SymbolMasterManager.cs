@@ -67,13 +67,7 @@ namespace HazardMapCore.Manager
             foreach (var type in this.SymbolMaster.SymbolTypes)
             {
                 var iconFile = Path.Combine(this.SymbolMasterImageFolder, type.IconPath);
-                // Image.FromFile keeps the icon file locked for as long as the image exists, so a
-                // copy is kept and the file image disposed at once.
-                Image img;
-                using (Image file = Image.FromFile(iconFile))
-                {
-                    img = new Bitmap(file);
-                }
+                Image img = Util.LoadImage(iconFile);
                 list.Images.Add(type.SymbolTypeId.ToString(), img);
             }
             return list;

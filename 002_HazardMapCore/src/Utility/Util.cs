@@ -54,6 +54,21 @@ namespace HazardMapCore.Utility
     }
 
 
+    /// <summary>
+    /// ファイルをロックしたままにせず画像を読み込む
+    /// </summary>
+    /// <param name="filePath">画像ファイルパス</param>
+    /// <returns>画像の複製</returns>
+    public static Image LoadImage(string filePath)
+    {
+      // Image.FromFile keeps the file locked for as long as the image exists, so a copy is
+      // returned and the file image disposed at once.
+      using (Image file = Image.FromFile(filePath))
+      {
+        return new Bitmap(file);
+      }
+    }
+
     public static Size GetTextSize(string text, Font fnt)
     {
       // A 1x1 bitmap only supplies a Graphics object for measuring; both are disposed after.

@@ -460,12 +460,7 @@ namespace HazardMapCore.View
         /// <param name="entity">種別エンティティ</param>
         protected void AddImageList(SymbolTypeEntity entity)
         {
-            // A copy is kept, so the icon file is released as soon as it is read.
-            Image image;
-            using(Image file = Image.FromFile(this.GetIconPath(entity)))
-            {
-                image = new Bitmap(file);
-            }
+            Image image = Util.LoadImage(this.GetIconPath(entity));
             // An edit or repeat add reuses the same key, so the old image is removed first to let
             // the new one take the key.
             if(this.lstSymbolMaster.SmallImageList.Images.ContainsKey(entity.SymbolTypeId.ToString()))
@@ -597,11 +592,11 @@ namespace HazardMapCore.View
             // even if it was not changed. The fresh entity takes the edited type's id first, so
             // its image is keyed under that id.
             var entity = this.Controls2Entity();
-            entity.SymbolTypeId = (this.lstSymbolMaster.SelectedItems[0].Tag as SymbolTypeEntity).SymbolTypeId;
+            var item = this.lstSymbolMaster.SelectedItems[0];
+            entity.SymbolTypeId = (item.Tag as SymbolTypeEntity).SymbolTypeId;
 
             this.AddImageList(entity);
 
-            var item = this.lstSymbolMaster.SelectedItems[0];
             SetListViewItem(entity, item);
             this.SetEditMode(false);
         }
